@@ -1,5 +1,6 @@
 using Data.Entities;
 using System.Globalization;
+using Calendar = Data.Entities.Calendar;
 
 namespace SharedLibrary.Utils;
 

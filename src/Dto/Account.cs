@@ -1,0 +1,5 @@
+namespace SharedLibrary.Dto;
+
+public class Account
+{
+}
