@@ -123,15 +123,15 @@ public class CalendarUtils
     }
 
     /// <summary>
-    /// Unlike the other methods, day must be yyyy-MM-dd here; yyyyMMdd input makes ParseExact
-    /// throw. The result is still yyyyMMdd.
+    /// Returns day itself when it is a trading day, otherwise the previous one; the result is
+    /// yyyyMMdd.
     /// </summary>
     public static string GetPrevTradingDay(string day, Dictionary<string, Calendar> holydaysTable)
     {
         var solutionfound = false;
 
 
-        var date = DateTime.ParseExact(day, "yyyy-MM-dd", CultureInfo.InvariantCulture);
+        var date = GetDate(day);
 
         if (date.DayOfWeek == DayOfWeek.Saturday)
         {

@@ -254,9 +254,9 @@ public class TradeUtils
 
         TimeSpan span = trade.AoutT - trade.AinT;
         trade.Duration = $"{span.Days} days, {span.Hours} hours, {span.Minutes} minutes";
-        // A day counts as 8 hours in SecDuration, while Duration shows calendar days. Example: 1
-        // day and 2 hours gives 28800 + 7200 = 36000 seconds. Seconds themselves are ignored.
-        trade.SecDuration = (span.Minutes * 60) + (span.Hours * 60 * 60) + (span.Days * 8 * 60 * 60);
+        // Example: 1 day and 2 hours gives 86400 + 7200 = 93600 seconds. Seconds themselves are
+        // ignored.
+        trade.SecDuration = (span.Minutes * 60) + (span.Hours * 60 * 60) + (span.Days * 24 * 60 * 60);
 
         switch (trade.StrategyName)
         {
