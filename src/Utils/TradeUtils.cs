@@ -334,7 +334,8 @@ public class TradeUtils
         Logger.Verbose($"---");
 
         // With shouldContinue false, a non-business day returns an empty string. That empty string
-        // is also the result for missing market data or a missing strategy.
+        // is also the result for missing market data; a missing strategy gives the next trading
+        // day.
         if (!shouldContinue)
         {
             if (!CalendarUtils.IsBusinessDay(day, holydaysTable))
@@ -419,9 +420,8 @@ public class TradeUtils
                 day = currentDay.ToString("yyyyMMdd");
                 day = CalendarUtils.GetNextTradingDay(day, holydaysTable);
                 Logger.Information("Next trading day:" + day);
-                // This returns an empty string, so the next trading day computed just above is
-                // only logged, not handed back to the caller.
-                return "";
+                // The caller restarts from the next trading day computed just above.
+                return day;
             }
 
             Logger.Information("day:" + day + " strategy:" + strategy.StrategyName);
