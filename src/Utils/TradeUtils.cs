@@ -40,10 +40,10 @@ public class TradeUtils
         int marketIndex = 0;
 
         double marketPrice;
-        // Both thresholds start from the persisted trailing stop, so a trade carried over from an
-        // earlier day keeps its stop level until a new extreme moves it.
-        double highThreshold = trade.StopLossTrailing;
-        double lowThreshold = trade.StopLossTrailing;
+        // A trade carried over from an earlier day starts each side's stop from that side's own
+        // extreme: a Long's from its highest high, a Short's from its lowest low.
+        double highThreshold = trade.MaxMarket - (trade.MaxMarket * stopLossPrec);
+        double lowThreshold = trade.MinMarket + (trade.MinMarket * stopLossPrec);
         Market maxMarket = new() { High = trade.MaxMarket };
         Market minMarket = new() { Low = trade.MinMarket };
 
@@ -53,16 +53,15 @@ public class TradeUtils
             // Long example: a first high of 100 with stopLossPrec 0.02 gives a stop of 100 - 2 =
             // 98.
             trade.MaxMarket = maxMarket.High = marketList[0].High;
-            trade.StopLossTrailing = highThreshold = maxMarket.High - (maxMarket.High * stopLossPrec);
+            highThreshold = maxMarket.High - (maxMarket.High * stopLossPrec);
         }
 
         if (minMarket.Low == 0)
         {
             // Short example: a first low of 100 with stopLossPrec 0.02 gives a stop of 100 + 2 =
-            // 102. This runs after the high branch, so when both branches run the stored
-            // StopLossTrailing is the low-side value.
+            // 102.
             trade.MinMarket = minMarket.Low = marketList[0].Low;
-            trade.StopLossTrailing = lowThreshold = minMarket.Low + (minMarket.Low * stopLossPrec);
+            lowThreshold = minMarket.Low + (minMarket.Low * stopLossPrec);
         }
 
         // Take trading decision
@@ -81,7 +80,6 @@ public class TradeUtils
                 Logger.Verbose($"{day} At:{market.Timestamp:HH:mm} setting highThreshold to:{highThreshold}");
 
                 trade.MaxMarket = maxMarket.High;
-                trade.StopLossTrailing = highThreshold;
             }
 
             if (market.Low < minMarket.Low)
@@ -92,8 +90,10 @@ public class TradeUtils
                 Logger.Verbose($"{day} At:{market.Timestamp:HH:mm} setting lowThreshold to:{lowThreshold}");
 
                 trade.MinMarket = minMarket.Low;
-                trade.StopLossTrailing = lowThreshold;
             }
+
+            // The stored trailing stop is the one of the trade's own side.
+            trade.StopLossTrailing = trade.StrategyName == "Short" ? lowThreshold : highThreshold;
 
             switch (trade.Status)
             {

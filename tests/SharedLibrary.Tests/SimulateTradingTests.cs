@@ -69,7 +69,7 @@ public class SimulateTradingTests
         var (closed, opened) = (data.Trades[0], data.Trades[1]);
         Assert.Equal(("Close", "20250107", 0, 102.0), (closed.Status, closed.CloseDay, closed.CloseIndex, closed.AoutP));
         Assert.Equal(102 - 100.25, closed.PL, 6);
-        Assert.Equal(("20250107", 102.25), (opened.Day, opened.AinP));
+        Assert.Equal(("20250107", 102.25, "20250108", 103.53), (opened.Day, opened.AinP, opened.CloseDay, opened.AoutP));
     }
 
     [Fact]

@@ -69,6 +69,26 @@ public class TradeUtilsTests
     }
 
     [Fact]
+    public void TradeCarriedToNextDayKeepsItsOwnSidesStop()
+    {
+        var longTrade = NewTrade("Long");
+        longTrade.Volume = 2;
+        TradeUtils.TradeTheDay("20250106", longTrade, Bars((100, 100, 99, 99.5), (99.5, 101, 99.2, 100.8), (100.8, 100.9, 98.9, 99.6)), 0, 3, 0.02, 0.001);
+        TradeUtils.TradeTheDay("20250107", longTrade, Bars((100, 100.6, 99.8, 100.5), (100.5, 100.7, 100.1, 100.4)), 1, 3, 0.02, 0.001);
+
+        Assert.Equal(("Open", 0.0), (longTrade.Status, longTrade.StopLoss));
+        Assert.Equal(98.98, longTrade.StopLossTrailing, 6);
+        Assert.Equal(1.35075, longTrade.PL, 6);
+
+        var shortTrade = NewTrade("Short");
+        TradeUtils.TradeTheDay("20250106", shortTrade, Bars((100, 100.5, 99.5, 100), (100, 101, 99, 99.2), (99.2, 101.2, 99.1, 100.2)), 0, 3, 0.02, 0.001);
+        TradeUtils.TradeTheDay("20250107", shortTrade, Bars((100, 100.3, 99.6, 100)), 1, 3, 0.02, 0.001);
+
+        Assert.Equal(("Open", 0.0), (shortTrade.Status, shortTrade.StopLoss));
+        Assert.Equal(100.98, shortTrade.StopLossTrailing, 6);
+    }
+
+    [Fact]
     public void CloseTradeSetsProfitAndDurations()
     {
         var trade = new TradeSimulation
