@@ -15,9 +15,9 @@ public class HttpUtils
     {
         Logger.Verbose("Get|> uri:" + uri);
 
-        var client = new HttpClient();
+        using var client = new HttpClient();
 
-        var response = await client.GetAsync(uri);
+        using var response = await client.GetAsync(uri);
 
         Logger.Verbose($"response code:{response.StatusCode}");
 
@@ -36,7 +36,7 @@ public class HttpUtils
     {
         try
         {
-            var client = new HttpClient();
+            using var client = new HttpClient();
 
             Logger.Verbose("Post|> uri:" + uri);
 
@@ -45,7 +45,7 @@ public class HttpUtils
             var json = new StringContent(js, System.Text.Encoding.UTF8);
             json.Headers.ContentType = new MediaTypeHeaderValue("application/json");
 
-            var httpResp = await client.PostAsync(uri, json);
+            using var httpResp = await client.PostAsync(uri, json);
 
             Logger.Verbose($"Post<| retcode:{httpResp.StatusCode}");
         }
@@ -63,7 +63,7 @@ public class HttpUtils
     {
         try
         {
-            var client = new HttpClient();
+            using var client = new HttpClient();
 
             Logger.Verbose("Put|> uri:" + uri);
 
@@ -72,7 +72,7 @@ public class HttpUtils
             var json = new StringContent(js, System.Text.Encoding.UTF8);
             json.Headers.ContentType = new MediaTypeHeaderValue("application/json");
 
-            var httpResp = await client.PutAsync(uri, json);
+            using var httpResp = await client.PutAsync(uri, json);
 
             Logger.Verbose($"Put<| retcode:{httpResp.StatusCode}");
         }
@@ -88,7 +88,7 @@ public class HttpUtils
     /// </summary>
     public static async Task<T?> Post<T, U>(string uri, U data)
     {
-        var client = new HttpClient();
+        using var client = new HttpClient();
 
         Logger.Debug("Post|> uri:" + uri);
 
@@ -98,7 +98,7 @@ public class HttpUtils
         var content = new StringContent(jsonString, System.Text.Encoding.UTF8);
         content.Headers.ContentType = new MediaTypeHeaderValue("application/json");
 
-        var httpReq = new HttpRequestMessage()
+        using var httpReq = new HttpRequestMessage()
         {
             RequestUri = new Uri(uri),
             Content = content,
@@ -106,13 +106,13 @@ public class HttpUtils
 
         };
 
-        var httpResp = await client.SendAsync(httpReq);
+        using var httpResp = await client.SendAsync(httpReq);
 
         Logger.Debug($"StatusCode:{httpResp.StatusCode}");
 
         if (httpResp.StatusCode == System.Net.HttpStatusCode.OK)
         {
-            var ms = httpResp.Content.ReadAsStream();
+            using var ms = httpResp.Content.ReadAsStream();
 
             byte[] buffer = new byte[ms.Length];
             await ms.ReadAsync(buffer);
