@@ -133,6 +133,8 @@ public static class DataUtils
                 mrkov.Close = mrk.Close;
                 Console.WriteLine($"hour agg({halfHour}) close => {mrkov.Close}");
 
+                mrkov.Volume += mrk.Volume;
+
                 Console.WriteLine($"-hour agg({halfHour}) {mrkov.Timestamp} O-{mrkov.Open} C-{mrkov.Close} H-{mrkov.High} L-{mrkov.Low}");
             }
             else

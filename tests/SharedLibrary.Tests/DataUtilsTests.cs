@@ -41,6 +41,7 @@ public class DataUtilsTests
         Assert.Equal(new DateTime(2025, 1, 6), day1[0].Timestamp);
         AssertOhlc(day1[0], 10, 14, 8, 9);
         AssertOhlc(day1[1], 10, 14, 9, 13);
+        Assert.Equal(200, day1[1].Volume);
         AssertOhlc(day1[2], 13, 13, 8, 9);
         Assert.Equal(2, table["20250107"].Count);
         AssertOhlc(table["20250107"][0], 20, 21, 19, 20);
