@@ -74,7 +74,7 @@ namespace SharedLibrary.Dto
                 BrokerName = t.BrokerName,
                 ValidUntil = t.ValidUntil,
                 Leverage = t.Leverage,
-                DateTimeClose = t.DateTimeClose,
+                DateTimeClose = t.DateTimeClose.ToLocalTime(),
                 BrokerAccountId = t.BrokerAccountId,
                 Currency = t.Currency,
                 MaxDrawdown = t.MaxDrawdown,

@@ -38,7 +38,7 @@ public class DtoMappingTests
         Assert.Equal((2.5, 10.5, 12.0, 3.75, 26.25), (dto.Volume, dto.AinP, dto.AoutP, dto.PL, dto.CTV));
         Assert.Equal(("Close", "d1", "20250110", 20), (dto.Status, dto.DealId, dto.CloseDay, dto.Leverage));
         Assert.Equal(StoredTrade.DateTimeSent.ToLocalTime(), dto.DateTimeSent);
-        Assert.Equal(StoredTrade.DateTimeClose, dto.DateTimeClose);
+        Assert.Equal(StoredTrade.DateTimeClose.ToLocalTime(), dto.DateTimeClose);
     }
 
     [Fact]
