@@ -60,7 +60,7 @@ public class CapitalUtils
     {
         byte[] data = Convert.FromBase64String(encryptionKey);
 
-        RSA rsa = RSA.Create();
+        using RSA rsa = RSA.Create();
 
         int bytesRead;
         rsa.ImportSubjectPublicKeyInfo(data, out bytesRead);
